@@ -154,8 +154,6 @@ public class CameraManager : MonoBehaviour {
 			if (box != null){
 				box.material = newRoom.skyBox;
 				box.enabled = true;
-			}else{
-				box.enabled = false;
 			}
 		}	
 	}
@@ -245,6 +243,7 @@ public class CameraManager : MonoBehaviour {
 			oldTuning = oldAnimator.GetComponent<CameraPathTuning>();
 		}else{
 			Debug.Log("setAnimatorBack >> OLD ANIMATOR UNDEFINED");
+			return;
 		}
 		bool followPlayer = false;
 		panoramic = false;
@@ -302,8 +301,8 @@ public class CameraManager : MonoBehaviour {
 		if (newAnimator != null ){
 		}else{
 			Debug.Log("changePath >> OLD ANIMATOR UNDEFINED");
+			return;
 		}
-		// Throws when newAnimator is null; the check above only logs.
 		CameraPathTuning tuning = newAnimator.GetComponent<CameraPathTuning>();
 		bool followPlayer = false;
 		invertpath = false;

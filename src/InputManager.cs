@@ -158,7 +158,7 @@ public class InputManager : MonoBehaviour {
 	}
 	
 	public void clickOnPortal(NavMeshPortal portal){
-		// This only places the cursor marker; the move to the portal is not started here.
+		inventory.currentAvatar.MoveToPortal(portal);
 		NGUITouchCursor.instance.showOnPortal(portal);
 	}
 }

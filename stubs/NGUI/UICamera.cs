@@ -1,0 +1,12 @@
+// Stand-in for NGUI's UICamera: which layers a camera sends events to, and the event statics.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour {
+	public int eventReceiverMask = -1;
+	public static GameObject fallThrough;
+	public static GameObject hoveredObject;
+
+	public static void Notify(GameObject go, string funcName, object obj) {
+		if (go) go.SendMessage(funcName, obj);
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for NGUI's UISprite: only switched on and off.
+using UnityEngine;
+
+public class UISprite : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.AnimationState.
+namespace UnityEngine {
+	public class AnimationState {
+		public string name;
+		public AnimationClip clip;
+		public float length;
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for UnityEngine.Skybox.
+namespace UnityEngine {
+	public class Skybox : Behaviour {
+		public Material material;
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.Texture: a plain asset.
+namespace UnityEngine {
+	public class Texture : Object {
+	}
+}
