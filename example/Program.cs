@@ -36,17 +36,19 @@ public static class Program {
 	/// </summary>
 	public static void execute(string line){
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length > 0 && words[0] == "wait"){
-			int frames = words.Length > 1 ? int.Parse(words[1]) : 1;
-			for (int i = 0; i < frames; i++){
-				Engine.Frame();
+		int frames = 1;
+		try {
+			if (words.Length > 0 && words[0] == "wait"){
+				frames = words.Length > 1 ? int.Parse(words[1]) : 1;
+			}else if (words.Length == 0 || !run(words)){
+				Console.WriteLine(commands);
 			}
-			return;
-		}
-		if (words.Length == 0 || !run(words)){
+		} catch (FormatException){
 			Console.WriteLine(commands);
 		}
-		Engine.Frame();
+		for (int i = 0; i < frames; i++){
+			Engine.Frame();
+		}
 	}
 
 	static float number(string word){

@@ -5,8 +5,4 @@ public class UICamera : MonoBehaviour {
 	public int eventReceiverMask = -1;
 	public static GameObject fallThrough;
 	public static GameObject hoveredObject;
-
-	public static void Notify(GameObject go, string funcName, object obj) {
-		if (go) go.SendMessage(funcName, obj);
-	}
 }
