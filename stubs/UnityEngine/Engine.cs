@@ -102,7 +102,7 @@ namespace UnityEngine {
 		}
 
 		/// Calls a method by name, private ones too; a parameter gets value, or its default when value is null.
-		public static object call(object target, string name, object value = null) {
+		internal static object call(object target, string name, object value = null) {
 			Type type = target.GetType();
 			if (!methods.TryGetValue((type, name), out MethodInfo method)) {
 				for (Type t = type; t != null && method == null; t = t.BaseType) {
