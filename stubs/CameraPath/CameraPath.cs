@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class CameraPath : MonoBehaviour {
-	public List<Vector3> points = new List<Vector3>();
-	public List<float> fieldsOfView = new List<float>();
+	List<Vector3> points = new List<Vector3>();
+	List<float> fieldsOfView = new List<float>();
 
 	public void AddPoint(Vector3 point, float fieldOfView) {
 		points.Add(point);

@@ -17,7 +17,7 @@ namespace PixelCrushers.DialogueSystem {
 		/// A Lua value as the game reads it.
 		public class Result {
 			DynValue value;
-			public Result(DynValue value) { this.value = value ?? DynValue.Nil; }
+			internal Result(DynValue value) { this.value = value ?? DynValue.Nil; }
 
 			public bool HasReturnValue => !value.IsNil();
 			public string AsString => value.IsNil() ? "" : value.CastToString() ?? value.ToPrintString();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour {
-	public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+	public enum FillDirection { LeftToRight }
 	public FillDirection fillDirection;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float _value = 1;

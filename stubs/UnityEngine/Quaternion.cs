@@ -46,6 +46,5 @@ namespace UnityEngine {
 		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 		public override bool Equals(object o) => o is Quaternion q && q == this;
 		public override int GetHashCode() => 0;
-		public override string ToString() => eulerAngles.ToString();
 	}
 }
