@@ -335,6 +335,8 @@ public class CameraManager : MonoBehaviour {
 		Debug.Log("on path end");
 		nextAnimator.AnimationFinishedEvent -= new CameraPathAnimator.AnimationFinishedEventHandler(onNextPathComplete);
 		setAnimator(nextAnimator);
+		nextAnimator = null;
+		nextPath = null;
 	}
 	
 	float currentPathLastPercent = 0;
@@ -452,10 +454,11 @@ public class CameraManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Tweens fadePercent from its current value to 1 (fully covered); a new fade replaces any
-	/// pending callback.
+	/// Tweens fadePercent from its current value to 1 (fully covered); a new fade stops the running
+	/// one and replaces its pending callback.
 	/// </summary>
 	public void fadeOut(FadeCallBack callBack = null,float time = 0.3f, float delay = 0f){
+		iTween.Stop(gameObject);
 		fadeCallBack = callBack;
 
 		iTween.ValueTo(gameObject, iTween.Hash(
@@ -471,6 +474,7 @@ public class CameraManager : MonoBehaviour {
 	}
 	
 	public void fadeIn(FadeCallBack callBack = null,float time = 0.6f, float delay = 0.1f){
+		iTween.Stop(gameObject);
 		fadeCallBack = callBack;
 
 		iTween.ValueTo(gameObject, iTween.Hash(

@@ -1,6 +1,7 @@
-// Stand-in for iTween: ValueTo and RotateTo as a tween component on the target that runs one step a frame.
+// Stand-in for iTween: ValueTo and RotateTo as a tween component on the target that runs one step a frame; Stop removes them.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
@@ -25,6 +26,14 @@ public class iTween : MonoBehaviour {
 		iTween tween = target.AddComponent<iTween>();
 		tween.args = args;
 		tween.startRotation = target.transform.rotation;
+	}
+
+	/// Stops every tween on the target before it completes.
+	public static void Stop(GameObject target) {
+		foreach (iTween tween in target.components.OfType<iTween>().ToArray()) {
+			tween.enabled = false;
+			Destroy(tween);
+		}
 	}
 
 	float number(string key, float fallback) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : fallback;

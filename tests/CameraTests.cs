@@ -54,6 +54,7 @@ public class CameraTests : Game {
 		Assert.True(cameraTransform.position.y < 5);
 		run("wait 100");
 		Assert.Equal(alcovePath, jon.currentAnimator);
+		near(new Vector3(0, 3, -10), cameraTransform.position);
 		run("tap 0 3", "wait 150");
 		Assert.Equal(hallPath, jon.currentAnimator);
 		alcovePath.gameObject.AddComponent<CameraPathTuning>().followPlayer = true;
