@@ -30,7 +30,7 @@ public class iTween : MonoBehaviour {
 
 	/// Stops every tween on the target before it completes.
 	public static void Stop(GameObject target) {
-		foreach (iTween tween in target.components.OfType<iTween>().ToArray()) {
+		foreach (iTween tween in target.components.OfType<iTween>()) {
 			tween.enabled = false;
 			Destroy(tween);
 		}
