@@ -39,8 +39,8 @@ public class ScreenSettings : MonoBehaviour {
 		}
 		
 
-		languagePreviousButton.onClick.Add(new EventDelegate(onClipOnButtonPreviousLanguage));
-		languageNextButton.onClick.Add(new EventDelegate(onClipOnButtonNextLanguage));
+		languagePreviousButton.onClick.Add(new EventDelegate(onClickOnButtonPreviousLanguage));
+		languageNextButton.onClick.Add(new EventDelegate(onClickOnButtonNextLanguage));
 
 		// With nothing saved, the first known language is used; a saved name no longer in the list
 		// leaves the index at 0.
@@ -66,11 +66,11 @@ public class ScreenSettings : MonoBehaviour {
 		// Created hidden and only shown from the tutorial button.
 		tutoriels.SetActive(false);
 		
-		tutorialButton.onClick.Add(new EventDelegate(onClipOnButtonTutoriel));
+		tutorialButton.onClick.Add(new EventDelegate(onClickOnButtonTutoriel));
 		showCurrentLanguage();
 	}
 
-	void onClipOnButtonTutoriel()
+	void onClickOnButtonTutoriel()
 	{
 		tutoriels.SetActive(true);
 		
@@ -82,7 +82,7 @@ public class ScreenSettings : MonoBehaviour {
 	/// <summary>
 	/// Wraps from the last language to the first.
 	/// </summary>
-	void onClipOnButtonNextLanguage(){
+	void onClickOnButtonNextLanguage(){
 		if(currentLanguageID < Localization.knownLanguages.Length -1){
 			currentLanguageID++;
 		}else{
@@ -95,7 +95,7 @@ public class ScreenSettings : MonoBehaviour {
 	/// <summary>
 	/// Wraps from the first language to the last.
 	/// </summary>
-	void onClipOnButtonPreviousLanguage(){
+	void onClickOnButtonPreviousLanguage(){
 		if(currentLanguageID >0){
 			currentLanguageID--;
 		}else {
@@ -109,10 +109,10 @@ public class ScreenSettings : MonoBehaviour {
 	void showCurrentLanguage(){
 		Debug.Log(currentLanguageID);
 		Debug.Log(Localization.knownLanguages[currentLanguageID]);
-		string furtherLanguage = Localization.knownLanguages[currentLanguageID];
+		string chosenLanguage = Localization.knownLanguages[currentLanguageID];
 		// The choice is stored before it is applied, so it survives a restart.
-		PlayerPrefs.SetString ("savedLanguage", furtherLanguage);
-		Localization.language = furtherLanguage;
+		PlayerPrefs.SetString ("savedLanguage", chosenLanguage);
+		Localization.language = chosenLanguage;
 		
 		// The label shows the language's own name, read after the switch.
 		languageLabel.text = Localization.Get("localisedName");
