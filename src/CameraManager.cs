@@ -349,9 +349,7 @@ public class CameraManager : MonoBehaviour {
 	float getPathPercentage(CameraPath path, Vector3 lookAtPosition, float lastPersentage){
 
 
-		float currentPathPercent = path.GetNearestPoint(lookAtPosition,ignoreNormalise,accuracy);
-
-		return currentPathPercent;
+		return path.GetNearestPoint(lookAtPosition,ignoreNormalise,accuracy);
 	}
 
 	
@@ -467,7 +465,7 @@ public class CameraManager : MonoBehaviour {
 			"time",time,
 			"delay",delay,
 			"easetype",iTween.EaseType.easeInCubic,
-			"onupdate","TweenedSomeValue",
+			"onupdate","onFadeUpdate",
 			"oncomplete","onFadeComplete"
 			)
 		);
@@ -483,7 +481,7 @@ public class CameraManager : MonoBehaviour {
 			"time",time,
 			"delay",delay,
 			"easetype",iTween.EaseType.easeOutCubic,
-			"onupdate","TweenedSomeValue",
+			"onupdate","onFadeUpdate",
 			"oncomplete","onFadeComplete"
 			)
 		);
@@ -499,7 +497,7 @@ public class CameraManager : MonoBehaviour {
 		fadeCallBack = null;
 	}
 	
-	public void TweenedSomeValue(float val){
+	public void onFadeUpdate(float val){
 		fadePercent = val;
 	}
 	
