@@ -269,10 +269,10 @@ public class GameAvatar : MonoBehaviour {
 	
 	/// Event de signalement de fin de d'animations.
 	/// Permet d'effectuer les actions.
-	private AnimationEvent NewAnimEvent(string functionName, float time) {
+	private AnimationEvent NewAnimEvent(string stateName, float time) {
 	  return new AnimationEvent() { 
 		functionName = "onAnimationEnd",
-	    stringParameter = functionName,
+	    stringParameter = stateName,
 	    time = time
 	  };
 	}
@@ -602,8 +602,8 @@ public class GameAvatar : MonoBehaviour {
 		recievedOrder = false;
 		// Location is stored as "room#portal". For example, room "Hall" and portal "Door" give
 		// "Hall#Door".
-		DialogueLua.SetActorField(avatarName.ToString(), "Location", currentRoom.roomName.ToString()+"#"+portal.portalName);
-		StartCoroutine("ForceRoomChange", currentRoom.roomName.ToString()+"#"+portal.portalName);
+		DialogueLua.SetActorField(avatarName, "Location", currentRoom.roomName+"#"+portal.portalName);
+		StartCoroutine("ForceRoomChange", currentRoom.roomName+"#"+portal.portalName);
 	}
 	
 	protected IEnumerator ForceRoomChange (string newRoom)
@@ -614,7 +614,7 @@ public class GameAvatar : MonoBehaviour {
 		yield return 1;
 		
 		if(!recievedOrder){
-			OnLocationChanged(null, DialogueLua.GetActorField(avatarName.ToString(), "Location"));
+			OnLocationChanged(null, DialogueLua.GetActorField(avatarName, "Location"));
 			recievedOrder = true;
 		}
 		StopCoroutine("ForceRoomChange");
@@ -732,8 +732,8 @@ public class GameAvatar : MonoBehaviour {
 		foreach(MeshRenderer r in meshRends){
 			r.enabled = value;
 		}
-		SkinnedMeshRenderer[] meshRends2 = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
-		foreach(SkinnedMeshRenderer r in meshRends2){
+		SkinnedMeshRenderer[] skinnedMeshRends = gameObject.GetComponentsInChildren<SkinnedMeshRenderer>();
+		foreach(SkinnedMeshRenderer r in skinnedMeshRends){
 			r.enabled  = value;
 		}
 	}
