@@ -63,7 +63,6 @@ public class InputManager : MonoBehaviour {
 		initialized = true;
 	}
 
-	// Update "Update"
 	void Update () 
 	{
 		if(initialized)
